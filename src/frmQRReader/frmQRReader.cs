@@ -24,8 +24,8 @@ namespace QRReader {
         /// 選択用ラベル位置をカーソル直下へセットする
         /// </summary>
         private void frmScreenCopy_Load(object sender, EventArgs e) {
-            lblSelectArea.Top = MousePosition.Y;
-            lblSelectArea.Left = MousePosition.X;
+            lblSelectArea.Top = MousePosition.Y + 1;
+            lblSelectArea.Left = MousePosition.X + 1;
             //ラベルにもイベントを生成しないと、フォーム上のラベルコントロールの位置で想定と異なる動き方をするのでここにも記述する
             lblSelectArea.MouseDown += frmScreenCopy_MouseDown;
             lblSelectArea.MouseMove += frmScreenCopy_MouseMove;
@@ -56,8 +56,8 @@ namespace QRReader {
             } else {
                 //左ボタンが押されていなければドラッグ開始位置にラベルを移動
                 mousePoint = new Point(e.X, e.Y);
-                lblSelectArea.Top = e.Y;
-                lblSelectArea.Left = e.X;
+                lblSelectArea.Top = e.Y + 1;
+                lblSelectArea.Left = e.X + 1;
             }
         }
 
