@@ -58,6 +58,12 @@ namespace QRReader {
                 form.Down(50, 60);
                 form.Hover(MouseButtons.Left, 150, 100);
                 Assert.Equal(new Rectangle(50, 60, 100, 40), form.Area.Bounds);
+                //上や左へのドラッグ、動かさない場合も空でない範囲になる
+                form.Down(150, 100);
+                form.Hover(MouseButtons.Left, 50, 60);
+                Assert.Equal(new Rectangle(50, 60, 100, 40), form.Area.Bounds);
+                form.Hover(MouseButtons.Left, 150, 100);
+                Assert.Equal(new Rectangle(150, 100, 1, 1), form.Area.Bounds);
             }
         }
 

@@ -51,8 +51,10 @@ namespace QRReader {
         private void frmScreenCopy_MouseMove(object sender, MouseEventArgs e) {
             //ドラッグによって、現在位置にラベルの領域を拡大する(選択領域)
             if ((e.Button & MouseButtons.Left) == MouseButtons.Left) {
-                lblSelectArea.Width = e.X - mousePoint.X;
-                lblSelectArea.Height = e.Y - mousePoint.Y;
+                lblSelectArea.Left = Math.Min(e.X, mousePoint.X);
+                lblSelectArea.Top = Math.Min(e.Y, mousePoint.Y);
+                lblSelectArea.Width = Math.Max(1, Math.Abs(e.X - mousePoint.X));
+                lblSelectArea.Height = Math.Max(1, Math.Abs(e.Y - mousePoint.Y));
             } else {
                 //左ボタンが押されていなければドラッグ開始位置にラベルを移動
                 mousePoint = new Point(e.X, e.Y);
