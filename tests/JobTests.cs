@@ -58,7 +58,7 @@ namespace QRReader {
                 form.Down(50, 60);
                 form.Hover(MouseButtons.Left, 150, 100);
                 Assert.Equal(new Rectangle(50, 60, 100, 40), form.Area.Bounds);
-                //上や左へのドラッグ、動かさない場合も空でない範囲になる
+                //上や左へのドラッグ、押した位置へ戻した場合も空でない範囲になる
                 form.Down(150, 100);
                 form.Hover(MouseButtons.Left, 50, 60);
                 Assert.Equal(new Rectangle(50, 60, 100, 40), form.Area.Bounds);
