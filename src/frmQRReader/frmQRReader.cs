@@ -80,7 +80,7 @@ namespace QRReader {
 
                 string ret = getQRCode(bmp);
                 if (!"".Equals(ret)) {
-                    Clipboard.SetText(getQRCode(bmp));
+                    Clipboard.SetText(ret);
                     MessageBox.Show("値をクリップボードに格納しました。\n値：" + ret,"Success!",MessageBoxButtons.OK,MessageBoxIcon.Asterisk);
                     Close();
                 }else {
